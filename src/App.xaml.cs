@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace yama_kaldir
+{
+    public partial class App : Application
+    {
+    }
+}
