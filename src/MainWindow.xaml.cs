@@ -73,9 +73,10 @@ namespace yama_kaldir
 
             // Renaming moves the proxy out of the name the game loads, which switches the patch
             // off; renaming back switches it on. If both the live and renamed names exist, only
-            // the live one is moved.
+            // the live one is moved, over the renamed one.
             if (File.Exists(dllToDisable))
             {
+                File.Delete(dllToDisableNameChanged);
                 File.Move(dllToDisable, dllToDisableNameChanged);
 
                 MessageBox.Show("Yama başarıyla pasifleştirildi.", "Başarılı");
@@ -94,6 +95,7 @@ namespace yama_kaldir
             // one has been renamed. Each pair shows its own message.
             if (File.Exists(dllToDisable1))
             {
+                File.Delete(dllToDisableNameChanged1);
                 File.Move(dllToDisable1, dllToDisableNameChanged1);
 
                 MessageBox.Show("Yama başarıyla pasifleştirildi.", "Başarılı");
@@ -133,8 +135,8 @@ namespace yama_kaldir
 
             if (System.Windows.Forms.MessageBox.Show("Yamayı kaldırmak istediğinizden emin misiniz?", "Yama Kaldırılacak", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {
-                // Any failing delete stops the rest, including the self-delete, and the app closes
-                // without telling the user.
+                // Any failing delete stops the rest, including the self-delete, and the app shows
+                // the error before it closes.
                 try
                 {
                     if (File.Exists(mainDLLPath)) { File.Delete(mainDLLPath); }
@@ -163,8 +165,9 @@ namespace yama_kaldir
                     Process.Start(startInfo);
                     Application.Current.Shutdown();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show("Yama kaldırılamadı: " + ex.Message, "Hata");
                     Application.Current.Shutdown();
                 }
             }
