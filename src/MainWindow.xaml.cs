@@ -7,9 +7,9 @@ using System.Windows;
 
 namespace yama_kaldir
 {
-    // <summary>
-    // Interaction logic for MainWindow.xaml
-    // </summary>
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
     public partial class MainWindow : Window
     {
         public string WindowTitle { get; set; }
@@ -174,9 +174,9 @@ namespace yama_kaldir
         }
     }
 
-    // <summary>
-    // This class keeps files for easy access
-    // </summary>
+    /// <summary>
+    /// This class keeps files for easy access
+    /// </summary>
     public class Files
     {
         /// <summary>
